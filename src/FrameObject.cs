@@ -55,6 +55,7 @@ namespace Unify {
             newCamPos = Vector3.Lerp(cam.position, newCamPos, Time.deltaTime * (float)_speed.Value);
         cam.position = newCamPos;
         _outTarget.Value = target;
+        ActivateTrigger();
     }
 
         public override void OnInitializeDefaultData() {

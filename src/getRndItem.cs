@@ -22,7 +22,7 @@ namespace Unify{
         [Parameter(VariableType.Output, typeof(int), Name = "Index")]
         public Variable index;
 
-        [Parameter(VariableType.Input, typeof(string), Name = "Error")]
+        [Parameter(VariableType.Output, typeof(string), Name = "Error")]
         public Variable error;
 
         [EntryTrigger("Get")]
