@@ -34,7 +34,6 @@ namespace Unify.Example {
         static void Run(string[] args) {
             int frames = 1;
             Type elementType = null;
-            Time.time = 0;
             Time.deltaTime = 0.02f;
             var ports = new List<string>();
             // The host makes the main camera before it places any block.
