@@ -70,7 +70,6 @@ namespace Unify.Example {
                 }
             }
 
-
             string blockName = args[0].Trim();
             Type type = typeof(Lerp).Assembly.GetTypes().FirstOrDefault(t => t.IsSubclassOf(typeof(LogicBlock))
                 && (t.Name == blockName || t.GetCustomAttribute<VisualLogicBlockAttribute>().Name.Trim() == blockName));
@@ -89,9 +88,9 @@ namespace Unify.Example {
             }
             foreach (string port in ports) {
                 int eq = port.IndexOf('=');
-                string name = eq < 0 ? port : port.Substring(0, eq);
-                Variable variable = block.Ports.FirstOrDefault(p => p.Key.VariableType == VariableType.Input && p.Key.Name == name).Value;
                 if (eq < 0) throw new ArgumentException("A port is given as Name=value: " + port);
+                string name = port.Substring(0, eq);
+                Variable variable = block.Ports.FirstOrDefault(p => p.Key.VariableType == VariableType.Input && p.Key.Name == name).Value;
                 if (variable == null) throw new ArgumentException(palette + " has no input port " + name);
                 string text = port.Substring(eq + 1);
                 try {
@@ -115,7 +114,7 @@ namespace Unify.Example {
                 else if (o is LineRenderer l)
                     Console.WriteLine(l.name + ": points " + string.Join(" ", Enumerable.Range(0, l.positionCount).Select(l.GetPosition)));
                 else if (o is Component || o is GameObject) {
-                    Transform t = o is GameObject g ? g.transform : ((Component)o).transform;
+                    Transform t = (o as GameObject)?.transform ?? ((Component)o).transform;
                     Console.WriteLine(o.name + ": position " + t.position + " rotation " + t.rotation);
                 }
             }
