@@ -125,7 +125,7 @@ namespace Unify.Example {
             if (type == typeof(string)) return text;
             if (!type.IsValueType && text == "null") return null;
             if (type.IsArray) {
-                string[] items = text.Split(';');
+                string[] items = text.Length == 0 ? new string[0] : text.Split(';');
                 Array array = Array.CreateInstance(type.GetElementType(), items.Length);
                 for (int i = 0; i < items.Length; i++)
                     array.SetValue(Parse(type.GetElementType(), items[i], name + "[" + i + "]"), i);

@@ -32,8 +32,8 @@ namespace Unify
 			
 			if (targets == null || targets.Length == 0)
 			{
-				ActivateTrigger("Error");
 				error.Value = "Targets is null";
+				ActivateTrigger("Error");
 				return;
 			}
 			

@@ -19,22 +19,25 @@ namespace Unify {
 
         [EntryTrigger("Draw")]
             public void Culc() {
-                // Error fires before the message is set, so blocks on the Error trigger run before
-                // the message is set.
                 if (_targets.Value == null) {
-                    ActivateTrigger("Error");
                     error.Value = "Targets is null";
+                    ActivateTrigger("Error");
                     return;
                 }
                 System.Array arr = (System.Array)_targets.Value;
                 // A line needs two points; one or zero targets is reported as an error.
                 if (arr.Length < 2) {
-                    ActivateTrigger("Error");
                     error.Value = "There must be at least 2 target";
+                    ActivateTrigger("Error");
                     return;
                 }
 
                 var lin = (LineRenderer)_line.Value;
+                if (lin == null) {
+                    error.Value = "Line is null";
+                    ActivateTrigger("Error");
+                    return;
+                }
                 // Points are world positions of the transforms, so the line's own transform must
                 // not offset them.
                 lin.useWorldSpace = true;

@@ -29,16 +29,16 @@ namespace Unify {
             int i = (int)inI.Value;
                 int n = (int)inN.Value;
             int steps = (int)step.Value;
-            // Only the case where First equals Last is an error; when First is greater than Last,
-            // the loop body never runs, yet Start and End Loop still fire and Length is negative.
+            // First equal to Last is an error, and so is a Step of zero or less when First is below
+            // Last, as the loop would never end; when First is greater than Last, the loop body
+            // never runs, yet Start and End Loop still fire and Length is negative.
             int ln = n - i;
-            if(ln == 0) {
+            if(ln == 0 || (ln > 0 && steps <= 0)) {
                 ActivateTrigger("Error");
                 return;
             }
             ActivateTrigger("On Start");
                 // Last Number is excluded; First 2, Last 5 gives Real Index 2,3,4 and Index 0,1,2.
-                // A Step of zero or less never reaches n and never ends.
                 for (int j = i; j < n; j += steps) {
                     outRI.Value = j;
                     out0.Value = j - i;

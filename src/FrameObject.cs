@@ -25,7 +25,7 @@ namespace Unify {
         [Parameter(VariableType.Output, typeof(Renderer), Name = "Target")]
         public Variable _outTarget;
 
-        [Parameter(VariableType.Output, typeof(bool), Name = "Error")]
+        [Parameter(VariableType.Output, typeof(string), Name = "Error")]
         public Variable error;
 
         [EntryTrigger("Frame")]

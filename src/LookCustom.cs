@@ -62,8 +62,8 @@ namespace Unify
 
 			if (target == null) 
 			{
-				ActivateTrigger("Error");
 				error.Value = "Target is null";
+				ActivateTrigger("Error");
 				return;
 			}
 

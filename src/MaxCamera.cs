@@ -77,9 +77,9 @@ namespace Unify {
       currentRotation = cam.rotation;
       desiredRotation = cam.rotation;
       
-      // Vector3.Angle is unsigned (0 to 180), so the starting yaw and pitch carry no sign.
-      xDeg = Vector3.Angle(Vector3.right, cam.right );
-      yDeg = Vector3.Angle(Vector3.up,cam.up );
+      // Signed angles, so a camera turned left or pitched up starts from its own yaw and pitch.
+      xDeg = Vector3.SignedAngle(Vector3.right, cam.right, Vector3.up );
+      yDeg = Vector3.SignedAngle(Vector3.up,cam.up, cam.right );
     }                  
 [EntryTrigger("Do")]
 public void Move () {

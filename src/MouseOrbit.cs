@@ -42,9 +42,7 @@ namespace Unify {
             /// </summary>
             [EntryTrigger("Orbit")]
             public void Orbit() {
-            // Exit fires before the null check, so it fires even when nothing moves.
-            ActivateTrigger("Exit");
-            if (_target.Value == null)
+            if (_target.Value == null || _target2.Value == null)
                 return;
                 Transform target = _target.Value as Transform;
            Transform cameraTransform = _target2.Value as Transform;
@@ -70,6 +68,7 @@ namespace Unify {
             outPos.Value=cameraTransform.position = position;
         outTarget.Value = target;
         outTarget2.Value = cameraTransform;
+            ActivateTrigger("Exit");
     }
         public override void OnInitializeDefaultData() {
             _sens.Value = new Vector2(250f, 120f);

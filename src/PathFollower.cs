@@ -53,7 +53,7 @@ namespace Unify {
                 ActivateTrigger("Error");
                 return;
             }
-            if (_path.Value == null) {
+            if (_path.Value == null || ((Vector3[])_path.Value).Length == 0) {
                 error.Value = "Path is Empty";
                 ActivateTrigger("Error");
                 return;

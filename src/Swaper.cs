@@ -24,7 +24,7 @@ namespace Unify {
 
         [EntryTrigger("Swap Animator")]
         public void Culc() {
-            if (list.Value == null) {
+            if (list.Value == null || ((System.Array)list.Value).Length == 0) {
                 error.Value = "List is empty";
                 ActivateTrigger("Error");
                 return;
@@ -32,7 +32,6 @@ namespace Unify {
             System.Array arr = (System.Array)list.Value;
             // At 12 fps and 2.5 seconds, 30 frames have passed; with 8 frames, index 30 % 8 = 6.
             int i = (int)(Time.time * (int)fps.Value);
-            // An empty list makes the modulo divide by zero and throw.
             i %= arr.Length;
             result.Value = arr.GetValue(i);
             ActivateTrigger();

@@ -27,15 +27,13 @@ namespace Unify{
 
         [EntryTrigger("Get")]
         public void Get() {
-            if (inArray.Value == null) {
-                // Error fires before the message is set, as in DrawLineBetween.
-                ActivateTrigger("Error");
+            if (inArray.Value == null || ((System.Array)inArray.Value).Length == 0) {
                 error.Value = "Array is empty";
+                ActivateTrigger("Error");
                 return;
             }
             System.Array arr = (System.Array)inArray.Value;
-            // The integer Range excludes the upper bound, so indexes run 0 to Length-1; an empty
-            // array gives 0 and GetValue throws.
+            // The integer Range excludes the upper bound, so indexes run 0 to Length-1.
             int s = UnityEngine.Random.Range(0, arr.Length);
             Item.Value = arr.GetValue(s);
             index.Value = s;

@@ -64,6 +64,11 @@ namespace UnityEngine {
             return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1, 1)) * 180f / Mathf.PI;
         }
 
+        /// <summary>Angle from one vector to another, negative when the turn about the axis is the other way.</summary>
+        public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis) {
+            return Dot(axis, Cross(from, to)) < 0 ? -Angle(from, to) : Angle(from, to);
+        }
+
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {
             return a + (b - a) * Mathf.Clamp01(t);
         }

@@ -86,7 +86,7 @@ namespace Unify.Tests {
         public void MouseOrbitCirclesTheTargetWithPitchClamped() {
             MouseOrbit b = Place<MouseOrbit>();
             b.Orbit();
-            Assert.Equal("Exit", fired[0]);
+            Assert.Empty(fired);
             b._target.Value = At<Transform>(1, 0, 0);
             b._target2.Value = cam;
             Input.axes["Mouse X"] = 1;
@@ -98,7 +98,7 @@ namespace Unify.Tests {
             Play(b, b.Orbit, 4);
             // Yaw 25, pitch held to 80: looking down at the target.
             Near(new Vector3(0.07338f, -0.98481f, 0.15738f), cam.forward);
-            Assert.Equal(6, fired.Count);
+            Assert.Equal(5, fired.Count);
         }
 
         maxCamera PlaceMax() {
@@ -132,6 +132,15 @@ namespace Unify.Tests {
             // 4 degrees right and 4 up asked; half the turn is reached at damping 5 and 0.1 s, and
             // the camera, looking up, drops below the target.
             Near(new Vector3(-0.1743f, -0.1745f, -4.9939f), cam.position);
+        }
+
+        [Fact]
+        public void MaxCameraOrbitStartsFromACameraTurnedLeftAndUp() {
+            cam.rotation = Quaternion.Euler(-20, -30, 0);
+            maxCamera b = PlaceMax();
+            Input.keys.Add(KeyCode.LeftAlt);
+            b.Move();
+            Near(Quaternion.Euler(-20, -30, 0) * Vector3.forward, cam.forward);
         }
 
         [Fact]

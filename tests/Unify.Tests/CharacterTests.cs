@@ -75,7 +75,10 @@ namespace Unify.Tests {
             b._ctrl.Value = At<Transform>(0, 0, 0);
             b.move();
             Assert.Equal("Path is Empty", b.error.Value);
-            Assert.Equal(new[] { "Error", "Error" }, fired);
+            b._path.Value = new Vector3[0];
+            b._loop.Value = true;
+            b.move();
+            Assert.Equal(new[] { "Error", "Error", "Error" }, fired);
         }
 
         [Fact]

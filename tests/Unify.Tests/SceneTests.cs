@@ -20,7 +20,7 @@ namespace Unify.Tests {
         public void ForItoNStepsAndRefusesAnEmptyRange() {
             ForItoN b = Place<ForItoN>();
             var indexes = new List<object>();
-            b.TriggerActivated = t => indexes.Add(t == "Next" ? b.outRI.Value : t);
+            b.TriggerActivated = t => { indexes.Add(t == "Next" ? b.outRI.Value : t); Assert.True(indexes.Count < 9); };
             b.inN.Value = 5;
             b.step.Value = 2;
             b.For();
@@ -29,7 +29,10 @@ namespace Unify.Tests {
             indexes.Clear();
             b.inI.Value = 5;
             b.For();
-            Assert.Equal(new object[] { "Error" }, indexes);
+            b.inI.Value = 0;
+            b.step.Value = 0;
+            b.For();
+            Assert.Equal(new object[] { "Error", "Error" }, indexes);
         }
 
         [Fact]
@@ -50,6 +53,9 @@ namespace Unify.Tests {
             b.Get();
             Assert.Equal("Error", fired[60]);
             Assert.Equal("Array is empty", b.error.Value);
+            b.inArray.Value = new GameObject[0];
+            b.Get();
+            Assert.Equal("Error", fired[61]);
         }
 
         [Fact]
@@ -98,7 +104,9 @@ namespace Unify.Tests {
             Assert.Same(frames[6], b.result.Value);
             b.list.Value = null;
             b.Culc();
-            Assert.Equal(new[] { "Done", "Error" }, fired);
+            b.list.Value = new Texture[0];
+            b.Culc();
+            Assert.Equal(new[] { "Done", "Error", "Error" }, fired);
             Assert.Equal("List is empty", b.error.Value);
         }
 
@@ -125,7 +133,10 @@ namespace Unify.Tests {
             b._targets.Value = new[] { At<Transform>(0, 0, 0) };
             b.Culc();
             Assert.Equal("There must be at least 2 target", b.error.Value);
-            Assert.Equal(new[] { "Error", "Error" }, fired);
+            b._targets.Value = new[] { At<Transform>(0, 0, 0), At<Transform>(1, 0, 0) };
+            b.Culc();
+            Assert.Equal("Line is null", b.error.Value);
+            Assert.Equal(new[] { "Error", "Error", "Error" }, fired);
         }
 
         [Fact]
