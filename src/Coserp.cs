@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Antares.Vizio.Runtime;
-using System;
 namespace Unify {
   /// <summary>
   /// This class is an extension to Unity Math functions.
