@@ -22,12 +22,12 @@ namespace Unify
 		public void Culc()
 		{
 			float value = (float)_value.Value;
-			float start = (float)_start.Value;
-			float end = (float)_end.Value;
+			float about = (float)_start.Value;
+			float range = (float)_end.Value;
 
 			// The comparison is strict, so a range of 0 or less is never true. Value 1.05 about 1
 			// is true with range 0.1 and false with range 0.02.
-			result.Value = Mathf.Abs(value - start) < end;
+			result.Value = Mathf.Abs(value - about) < range;
 
 			ActivateTrigger();
 		}

@@ -24,13 +24,13 @@ namespace Unify
 		public void Culc()
 		{
 			Vector3 value = (Vector3)_value.Value;
-			Vector3 start = (Vector3)_start.Value;
-			float end = (float)_end.Value;
+			Vector3 about = (Vector3)_start.Value;
+			float range = (float)_end.Value;
 
 			// Squaring the range makes a negative range act like its size. The comparison is
 			// strict: offset (3,4,0) has squared length 25, so range 5 gives false and range 5.1
 			// gives true.
-			result.Value = (value-start).sqrMagnitude < end * end;
+			result.Value = (value-about).sqrMagnitude < range * range;
 
 
 			ActivateTrigger();

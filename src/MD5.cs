@@ -15,10 +15,10 @@ namespace Unify {
     [EntryTrigger("MD5")]
     public void Culc () {
       // A null Value makes GetBytes throw.
-      string result = (string)value.Value;
+      string text = (string)value.Value;
       System.Text.UTF8Encoding ue = new System.Text.UTF8Encoding ();
       // Text is hashed as UTF-8 bytes, so the digest depends on that encoding.
-      byte[] bytes = ue.GetBytes (result);
+      byte[] bytes = ue.GetBytes (text);
 
       // hash bytes
       System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider ();
@@ -33,8 +33,8 @@ namespace Unify {
       }
 
       // pad to 32 characters
-      result = hashString.PadLeft (32, '0');
-      this.result.Value= result;
+      text = hashString.PadLeft (32, '0');
+      this.result.Value= text;
       this.ActivateTrigger ();
     }
     public override void OnInitializeDefaultData(){

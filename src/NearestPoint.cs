@@ -26,14 +26,14 @@ namespace Unify
 			Vector3 end = (Vector3)_end.Value;
 
 			Vector3 lhs = end - start;
-			Vector3 vector2 = Vector3.Normalize(lhs);
+			Vector3 normalized = Vector3.Normalize(lhs);
 			// The direction has unit length, so d is the signed distance from start along the
 			// line.
-			float d = Vector3.Dot(value - start, vector2) / Vector3.Dot(vector2, vector2);
+			float d = Vector3.Dot(value - start, normalized) / Vector3.Dot(normalized, normalized);
 
 			// The line runs past both ends. Start (0,0,0), end (10,0,0) and point (15,3,0) give
 			// (15,0,0), beyond the end.
-			result.Value = start + (d * vector2);
+			result.Value = start + (d * normalized);
 			ActivateTrigger();
 		}
 		
