@@ -33,22 +33,22 @@ namespace Unify
 			float cLerp = 0;
 			float plus = 0;
 			
-			if ((float)(end - start) < (float)(-dist_am))
+			if (end - start < -dist_am)
 			{
 				// Start 350, end 10, value 0.5 gives 350 + 20 * 0.5 = 360. The result is not
 				// wrapped back into 0 to 360.
-				plus = (float)((end_am - start + end) * (value));
-				cLerp = (float)(start + plus);
+				plus = (end_am - start + end) * value;
+				cLerp = start + plus;
 			}
-			else if ((float)(end - start) > (float)(dist_am))
+			else if (end - start > dist_am)
 			{
 				// Start 10, end 350, value 0.5 gives 10 - 20 * 0.5 = 0.
-				plus = (float)(-((end_am - end + start) * (value)));
-				cLerp = (float)(start + plus);
+				plus = -((end_am - end + start) * value);
+				cLerp = start + plus;
 			}
 			else
 			{
-				cLerp = (float)(start + (end - start) * (value));
+				cLerp = start + (end - start) * value;
 			}
 
 			result.Value = cLerp;

@@ -88,7 +88,6 @@ public void Move () {
     Transform cam = _camera.Value as Transform;
     Transform tgt = _target.Value as Transform;
     Vector3 targetOffset = (Vector3)_targetOffset.Value;
-    float dist = (float)_distance.Value;
     Vector2 distanceLimit = (Vector2)_distanceLimit.Value;
     Vector2 Speed = (Vector2)_Speed.Value;
     Vector2 yLimit = (Vector2)_yLimit.Value;

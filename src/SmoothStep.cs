@@ -25,11 +25,10 @@ namespace Unify {
       // Minimum must be below Maximum; equal bounds divide zero by zero and give NaN.
       value= Mathf.Clamp (value, start, end);
       ///// Interpolates between min and max with smoothing at the limits.       
-      float v1 = (value - start) / (end - start);
-      float v2 = (value - start) / (end - start);
+      float v = (value - start) / (end - start);
       // Result is the 3t² - 2t³ weight in 0..1, not a value between Minimum and Maximum; 5 between
       // 0 and 10 gives 0.5.
-      result.Value= (-2 * v1 * v1 * v1 + 3 * v2 * v2);
+      result.Value= (-2 * v * v * v + 3 * v * v);
       this.ActivateTrigger ();
     }
     public override void OnInitializeDefaultData(){
