@@ -45,15 +45,15 @@ namespace Unify
 			
 			out_cam.Value = cam;
 			
-			int i_ = -1;
+			int i = -1;
 			foreach (var target in targets)
 			{
-				i_++;
+				i++;
 				// A null entry stores its index in Error but does not fire the Error trigger. The
 				// other targets are still turned, and Done still fires.
 				if (target == null) 
 				{
-					error.Value = "Targets[" + i_ + "] is null";
+					error.Value = "Targets[" + i + "] is null";
 					continue;
 				}
 				

@@ -58,24 +58,24 @@ namespace Unify {
                 ActivateTrigger("Error");
                 return;
             }
-            var pth = (Vector3[])_path.Value;
-            bool loo = (bool)_loop.Value;
+            var path = (Vector3[])_path.Value;
+            bool loop = (bool)_loop.Value;
             // When looping, Complete fires and the path restarts at point 0 in the same call;
             // otherwise Complete fires on every call after the end and nothing else is output.
-            if (curPoint >= pth.Length && loo) {
+            if (curPoint >= path.Length && loop) {
                 curPoint=0;
                 ActivateTrigger("Complete");
             }
-            else if (curPoint >= pth.Length && !loo) {
+            else if (curPoint >= path.Length && !loop) {
                 ActivateTrigger("Complete");
                 return;
             }
 
-                moveDirection = pth[curPoint] - target.position;
+                moveDirection = path[curPoint] - target.position;
                 var dist = moveDirection.magnitude;
                 moveDirection = moveDirection.normalized;
                 outMovedirecion.Value = moveDirection;
-                outCurPoint.Value = pth[curPoint];
+                outCurPoint.Value = path[curPoint];
                 // The index advances after outputs are written, so the reached point is still
                 // reported this call and the next point is used from the next call.
                 if (dist<=(float)_pickDist.Value) curPoint ++;
